@@ -1,0 +1,260 @@
+using System;
+using System.IO;
+
+using Newtonsoft.Json;
+using Aspose.Words;
+using Aspose.Words.Tables;
+
+using WordManager.Generator.Format;
+using WordManager.Generator.Model;
+using WordManager.Generator.Parser;
+using WordManager.Spliter;
+
+namespace WordManager.Generator
+{
+    class PaperGenerator
+    {
+        private readonly PaperTitleFormatSetter paperTitleFormatSetter = new PaperTitleFormatSetter();
+        private readonly SubHeadFormatSetter subHeadFormatSetter = new SubHeadFormatSetter();
+        private readonly DescriptionFormatSetter descriptionFormatSetter = new DescriptionFormatSetter();
+        private readonly BlockTitleFormatSetter blockTitleFormatSetter = new BlockTitleFormatSetter();
+        private readonly BlockDescriptionFormatSetter blockDescriptionFormatSetter = new BlockDescriptionFormatSetter();
+        private readonly MaterialTitleFormatSetter materialTitleFormatSetter = new MaterialTitleFormatSetter();
+        private readonly AnswerTitleFormatSetter answerTitleFormatSetter = new AnswerTitleFormatSetter();
+        private readonly SubBlockTitleFormatSetter subBlockTitleFormatSetter = new SubBlockTitleFormatSetter();
+        private readonly SubBlockDescriptionFormatSetter subBlockDescriptionFormatSetter = new SubBlockDescriptionFormatSetter();
+        private readonly AnswerTableFormatSetter answerTableFormatSetter = new AnswerTableFormatSetter();
+        private readonly CodeTableTitleFormatSetter codeTableTitleFormatSetter = new CodeTableTitleFormatSetter();
+        private readonly CodeTableFormatSetter codeTableFormatSetter = new CodeTableFormatSetter();
+        public int DoGenerator(string metaPath, string targetPath)
+        {
+            var metaArray = ParseMeta(metaPath);
+            if (metaArray == null || metaArray.Length < 1)
+            {
+                return 1;
+            }
+
+            var doc = new Document();
+            int code = 0;
+
+            foreach (var meta in metaArray)
+            {
+                switch (meta.Type)
+                {
+                    case DocPartTypes.Question:
+                    case DocPartTypes.Answer:
+                    case DocPartTypes.Material:
+                        code = AppendDoc(doc, meta);
+                        break;
+                    case DocPartTypes.Title:
+                        code = AddText(doc, meta, paperTitleFormatSetter);
+                        break;
+                    case DocPartTypes.AnswerTable:
+                        code = AddTable(doc, meta);
+                        break;
+                    case DocPartTypes.MaterialTitle:
+                        code = AddText(doc, meta, materialTitleFormatSetter);
+                        break;
+                    case DocPartTypes.SubHead:
+                        code = AddText(doc, meta, subHeadFormatSetter);
+                        break;
+                    case DocPartTypes.Description:
+                        code = AddText(doc, meta, descriptionFormatSetter);
+                        break;
+                    case DocPartTypes.BlockTitle:
+                        code = AddText(doc, meta, blockTitleFormatSetter);
+                        break;
+                    case DocPartTypes.BlockDescription:
+                        code = AddText(doc, meta, blockDescriptionFormatSetter);
+                        break;
+                    case DocPartTypes.SubBlockTitle:
+                        code = AddText(doc, meta, subBlockTitleFormatSetter);
+                        break;
+                    case DocPartTypes.SubBlockDescription:
+                        code = AddText(doc, meta, subBlockDescriptionFormatSetter);
+                        break;
+                    case DocPartTypes.AnswerTitle:
+                        code = AddText(doc, meta, answerTitleFormatSetter);
+                        break;
+                }
+                
+                if (code != 0) return code;
+            }
+
+            code = AddCodeTable(doc, metaArray);
+
+            if (code != 0) return code;
+
+            doc.Save(targetPath);
+
+            return 0;
+        }
+
+        private PaperFileMeta[] ParseMeta(string filePath)
+        {
+            string metaContent = File.ReadAllText(filePath);
+            return JsonConvert.DeserializeObject<PaperFileMeta[]>(metaContent);
+        }
+
+        private int AppendDoc(Document doc, PaperFileMeta meta)
+        {
+            if (meta.Doc == null) return 1;
+            
+            var src = new Document(meta.Doc);
+
+            var importer = new NodeImporter(src, doc, ImportFormatMode.KeepSourceFormatting);
+
+            switch(meta.Type)
+            {
+                case DocPartTypes.Question:
+                    AddOrderNumber(src, meta.Order);
+                    break;
+                case DocPartTypes.Answer:
+                    AddOrderNumber(src, meta.Order);
+                    AddAnswerEndPeriodChar(src);
+                    break;
+            }
+
+            var body = doc.FirstSection.Body;
+
+            foreach (var node in src.FirstSection.Body.ChildNodes)
+            {
+                body.AppendChild(importer.ImportNode(node, true));
+            }
+
+            return 0;
+        }
+
+        private void AddOrderNumber(Document doc, int Order)
+        {
+            var builder = new DocumentBuilder(doc);
+
+            // Write order number at start of question
+            builder.Write(Order.ToString() + ".");
+        }
+
+        private void AddAnswerEndPeriodChar(Document doc)
+        {
+            var builder = new DocumentBuilder(doc);
+            builder.MoveTo(doc.FirstSection.Body.FirstChild);
+            builder.Write("。");
+        }
+
+        private int AddText(Document doc, PaperFileMeta meta, FormatSetter formatSetter)
+        {
+            if (meta.Doc == null) return 1;
+
+            var builder = new DocumentBuilder(doc);
+            
+            builder.MoveTo(doc.FirstSection.Body.LastChild);
+
+            if (doc.FirstSection.Body.ChildNodes.Count > 1)
+            {
+                builder.InsertBreak(BreakType.ParagraphBreak);
+            }
+
+            formatSetter.SetFormat(builder);
+
+            var lines = meta.Doc.Split('\n');
+
+            int i=0;
+            foreach (var line in lines)
+            {
+                if (i != 0)
+                {
+                    builder.InsertBreak(BreakType.ParagraphBreak);
+                }
+
+                builder.Write(line);
+                i++;
+            }
+
+            return 0;
+        }
+
+        private int AddTable(Document doc, PaperFileMeta meta)
+        {
+            if (meta.Doc == null) return 1;
+
+            var builder = new DocumentBuilder(doc);
+
+            builder.MoveTo(doc.FirstSection.Body.LastChild);
+
+            builder.InsertBreak(BreakType.ParagraphBreak);
+
+            answerTableFormatSetter.SetFormat(builder);
+
+
+            var table = builder.StartTable();
+
+            // cell count
+            int k = 0;
+            
+            var cells = meta.Doc.Split('\n');
+
+            foreach (var cell in cells)
+            {
+                builder.InsertCell();
+
+                builder.Write(cell);
+
+                k++;
+
+                if (k % 8 == 0)
+                {
+                    builder.EndRow();
+                }
+            }
+            
+            if (k % 8 != 0) builder.EndRow();
+
+            table.AutoFit(AutoFitBehavior.FixedColumnWidths);
+
+            builder.EndTable();
+
+            return 0;
+        }
+
+        private int AddCodeTable(Document doc, PaperFileMeta[] metas)
+        {
+            if (metas==null || metas.Length < 1) return 1;
+
+            var builder = new DocumentBuilder(doc);
+
+            builder.MoveTo(doc.FirstSection.Body.LastChild);
+
+            builder.InsertBreak(BreakType.ParagraphBreak);
+            
+            codeTableTitleFormatSetter.SetFormat(builder);
+
+            builder.Writeln("试题编码汇总");
+            
+            codeTableFormatSetter.SetFormat(builder);
+
+            builder.StartTable();
+
+            builder.InsertCell();
+            builder.Write("题号");
+            builder.InsertCell();
+            builder.Write("试题编码");
+
+            builder.EndRow();
+
+            foreach (var meta in metas)
+            {
+                if (meta.Type == DocPartTypes.Question)
+                {
+                    builder.InsertCell();
+                    builder.Write(meta.Order.ToString());
+                    builder.InsertCell();
+                    builder.Write(meta.Code);
+                    builder.EndRow();
+                }
+            }
+
+            builder.EndTable();
+
+            return 0;
+        }
+    }
+}
