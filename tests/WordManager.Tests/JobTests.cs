@@ -146,6 +146,10 @@ namespace WordManager.Tests
             Assert.Equal(1, Run("ss", "-s", dir + "simple.docx"));
             Assert.Equal(1, Run("ss", "-s", Docx("none.docx", "材料：", "选项：A.1"), "-o", dir));
             Assert.Equal(1, Run("sm", "-s", Docx("none.docx", "题干：1+1等于几？"), "-o", dir));
+            // a question without its explanation, and a material's question without its options
+            Assert.Equal(1, Run("ss", "-s", Docx("part.docx", Simple.Where(l => !l.StartsWith("完整解析")).ToArray()), "-o", dir));
+            Assert.Equal(1, Run("sm", "-s", Docx("part.docx", new[] { "材料：", "第一段。", "##" }.Concat(Simple.Where(l => l != "选项：A.2")).ToArray()), "-o", dir));
+            Assert.False(File.Exists(dir + "ma-S001.json"));
             foreach (var verb in new[] { "pg", "pgadall", "pgadanswer" })
             {
                 Assert.Equal(1, Run(verb, "-s", Json("empty.json", "[]"), "-o", dir + "paper.docx"));

@@ -23,7 +23,9 @@ namespace WordManager.Spliter {
             var code = GetCode();
             this.Material.Save(root + GetFileName());
             foreach (var q in Questions) {
-                q.Save(root);
+                if (!q.Save(root)) {
+                    return false;
+                }
             }
             SaveMeta(root + code + ".json");
 

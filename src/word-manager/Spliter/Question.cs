@@ -148,7 +148,7 @@ namespace WordManager.Spliter {
         }
 
         private Boolean IsValid() {
-            return topic != null && options != null && answer != null && code != null && !String.IsNullOrEmpty(codeContent);
+            return topic != null && options != null && answer != null && directions != null && explain != null && code != null && !String.IsNullOrEmpty(codeContent);
         }
 
         private void SaveQuestionDoc(string path) {
