@@ -125,12 +125,12 @@ namespace WordManager.Generator
             return 0;
         }
 
-        private void AddOrderNumber(Document doc, int Order)
+        private void AddOrderNumber(Document doc, int order)
         {
             var builder = new DocumentBuilder(doc);
 
             // Write order number at start of question
-            builder.Write(Order.ToString() + ".");
+            builder.Write(order.ToString() + ".");
         }
 
         private void AddAnswerEndPeriodChar(Document doc)
@@ -187,8 +187,7 @@ namespace WordManager.Generator
 
             var table = builder.StartTable();
 
-            // cell count
-            int k = 0;
+            int cellCount = 0;
             
             var cells = meta.Doc.Split('\n');
 
@@ -198,15 +197,15 @@ namespace WordManager.Generator
 
                 builder.Write(cell);
 
-                k++;
+                cellCount++;
 
-                if (k % 8 == 0)
+                if (cellCount % 8 == 0)
                 {
                     builder.EndRow();
                 }
             }
             
-            if (k % 8 != 0) builder.EndRow();
+            if (cellCount % 8 != 0) builder.EndRow();
 
             table.AutoFit(AutoFitBehavior.FixedColumnWidths);
 
