@@ -153,9 +153,9 @@ namespace WordManager.Spliter {
 
         private void SaveQuestionDoc(string path) {
             var doc = this.topic[0].Document;
-            Document q = new Document();
-            NodeImporter importer = new NodeImporter(doc, q, ImportFormatMode.KeepDifferentStyles);
-            Body body = q.FirstSection.Body;
+            Document questionDoc = new Document();
+            NodeImporter importer = new NodeImporter(doc, questionDoc, ImportFormatMode.KeepDifferentStyles);
+            Body body = questionDoc.FirstSection.Body;
             body.RemoveAllChildren();
 
             foreach (Node node in this.topic) {
@@ -166,14 +166,14 @@ namespace WordManager.Spliter {
                 body.AppendChild(importer.ImportNode(node, true));
             }
 
-            q.Save(path);
+            questionDoc.Save(path);
         }
 
         private void SaveAnswerDoc(string path) {
             var doc = this.topic[0].Document;
-            Document q = new Document();
-            NodeImporter importer = new NodeImporter(doc, q, ImportFormatMode.KeepDifferentStyles);
-            Body body = q.FirstSection.Body;
+            Document answerDoc = new Document();
+            NodeImporter importer = new NodeImporter(doc, answerDoc, ImportFormatMode.KeepDifferentStyles);
+            Body body = answerDoc.FirstSection.Body;
             body.RemoveAllChildren();
 
             foreach (Node node in answer) {
@@ -194,7 +194,7 @@ namespace WordManager.Spliter {
                 }
             }
 
-            q.Save(path);
+            answerDoc.Save(path);
         }
 
         private void SaveMeta(string path) {
