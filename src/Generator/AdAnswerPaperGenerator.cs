@@ -75,8 +75,8 @@ namespace WordManager.Generator {
             var answer = AnswerParser.Parse(word.FirstSection.Body.ChildNodes);
             var paperBody = paperWord.FirstSection.Body;
             paperBody.RemoveAllChildren();
-            foreach (var ca in answer.Choices) {
-                var options = question.PickOptions(ca);
+            foreach (var choice in answer.Choices) {
+                var options = question.PickOptions(choice);
                 if (options != null) {
                     foreach (var option in options) {
                         paperBody.AppendChild(paperImporter.ImportNode(option, true));
