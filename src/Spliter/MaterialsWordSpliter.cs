@@ -14,8 +14,7 @@ namespace WordManager.Spliter {
                 var content = node.GetText();
                 if (checker.IsMaterialStart(content)) {
                     if (nodes != null) {
-                        var r = SplitMaterial(nodes);
-                        if (!r) {
+                        if (!SplitMaterial(nodes)) {
                             return false;
                         }
                     }

@@ -15,8 +15,7 @@ namespace WordManager.Spliter {
                 var content = node.GetText();
                 if (checker.IsTopicStart(content)) {
                     if (list != null) {
-                        var r = SplitQuestion(list);
-                        if (!r) {
+                        if (!SplitQuestion(list)) {
                             return false;
                         }
                     }
