@@ -15,7 +15,6 @@ namespace WordManager.Generator {
             }
 
             var doc = new Document();
-            var paperBuilder = new DocumentBuilder(doc);
             var status = 0;
             PaperFileMeta question = null;
             foreach(var meta in metas) {

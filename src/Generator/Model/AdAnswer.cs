@@ -43,8 +43,7 @@ namespace WordManager.Generator.Model
         {
             if (nodes == null || nodes.Count < 1) return null;
 
-            var answer = contentProcessor.ExtractAnswer(nodes[0]);
-            choices = answer.Split('、', ',','，');
+            choices = contentProcessor.ExtractAnswer(nodes[0]).Split('、', ',','，');
 
             return nodes;
         }
